@@ -1,0 +1,10 @@
+/*
+ * Gender values with explicit integers, where 0 means unknown.
+ */
+namespace GoogleMobileAds.Api {
+    public enum Gender {
+        Unknown = 0,
+        Male = 1,
+        Female = 2
+    }
+}

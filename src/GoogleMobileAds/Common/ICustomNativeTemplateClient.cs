@@ -1,0 +1,22 @@
+/*
+ * Contract for reading a loaded custom native template ad's id, image and text assets by key, and
+ * for reporting clicks and impressions.
+ */
+using System.Collections.Generic;
+
+namespace GoogleMobileAds.Common {
+    internal interface ICustomNativeTemplateClient {
+
+        string GetTemplateId();
+
+        byte[] GetImageByteArray(string key);
+
+        List<string> GetAvailableAssetNames();
+
+        string GetText(string key);
+
+        void PerformClick(string assetName);
+
+        void RecordImpression();
+    }
+}

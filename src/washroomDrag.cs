@@ -1,0 +1,330 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+[RequireComponent(typeof(PolygonCollider2D))]
+
+public class washroomDrag : MonoBehaviour {
+	
+	public ParticleSystem particles;
+	private Vector3 screenPoint;
+	private Vector3 lastPosAtG = Vector3.zero;
+	private Vector3 offset;
+	public Vector3 MousePosition;
+	public Transform PositionForArrow;
+	//Collided With Object
+	public bool collidedWithTable;
+	public bool collidedWithBathTubLeft;
+	public bool collidedWithStool;
+	public int Sort;
+	bool isInGround;
+	
+	public event Action ActionDownEvent;
+	public event Action ActionMoveEvent;
+	public event Action ActionUpEvent;
+	
+	void Start () {
+		particles = GameObject.Find("Hit_03").GetComponent<ParticleSystem>();
+		Camera.main.aspect=1.7708334f;
+		Sort = GetComponent<SpriteRenderer>().sortingOrder;
+		MousePosition = transform.position;
+	}
+
+	void Update () {
+		
+	}
+	void OnMouseDown()
+	{
+		offset = gameObject.transform.position - Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y,
+			screenPoint.z));
+		StaticVariables.sortNumber++;
+		gameObject.GetComponent<SpriteRenderer>().sortingOrder = StaticVariables.sortNumber;
+		MousePosition = transform.position;
+		
+		if(ActionDownEvent != null)
+		{
+			ActionDownEvent();
+		}
+		
+	}
+	void OnMouseDrag()
+	{
+		Vector3 cursorPosition = new Vector3(Input.mousePosition.x, Input.mousePosition.y,screenPoint.z);
+		Vector3 cursorPositionInWorld = Camera.main.ScreenToWorldPoint(cursorPosition);
+		
+		Vector3 cur = cursorPositionInWorld + offset;
+		if(gameObject.name=="light")
+		{
+			float x = Mathf.Clamp(cur.x, 4.67f, 5.9f);
+			float y = Mathf.Clamp(cur.y, 2.2f, 2.8f);
+			gameObject.transform.position = new Vector3(x, y, -0.01f);
+		}
+		else if(gameObject.name=="poster")
+		{
+			float x = Mathf.Clamp(cur.x, 4.29f, 6.37f);
+			float y = Mathf.Clamp(cur.y, 0.43f, 1.37f);
+			gameObject.transform.position = new Vector3(x, y, -0.01f);	
+		}
+		else if(gameObject.name=="watch")
+		{
+			float x = Mathf.Clamp(cur.x, -1.74f, 3.47f);
+			float y = Mathf.Clamp(cur.y, 2.11f, 2.11f);
+			gameObject.transform.position = new Vector3(x, y, -0.01f);	
+		}
+		else
+		{
+			float x = Mathf.Clamp(cur.x, -6.5f, 6.5f);
+			float y = Mathf.Clamp(cur.y, -3.43f, 3.43f);
+			gameObject.transform.position = new Vector3(x, y, -0.01f);
+			
+		}
+		
+		lastPosAtG = gameObject.transform.position;
+		if(ActionMoveEvent != null){
+			ActionMoveEvent();
+		}
+	}
+	
+	void OnMouseUp()
+	{
+		Cursor.visible = true;
+		
+		if(ActionUpEvent != null){
+			ActionUpEvent();
+		}
+		
+		
+		gameObject.GetComponent<SpriteRenderer>().sortingOrder = StaticVariables.sortNumber;
+		particles.transform.position = gameObject.GetComponentInChildren<Transform>().position;
+		particles.Stop();
+		particles.Play();
+		AudioScript.instance.playMusic(8);
+		AudioScript.instance.playMusic(0);
+		
+		
+		if(gameObject.name=="light"){
+			
+		}
+		else if(gameObject.name=="poster"){
+			
+		}
+		    else if(gameObject.name=="watch")
+			{
+				
+			}
+		else if (!StaticVariables.inObjectCollider)
+		{
+			
+			RaycastHit2D[] rays = Physics2D.RaycastAll(PositionForArrow.position, -Vector2.up);
+			for (int i = 0; i < rays.Length; i++)
+			{
+				if (rays[i].collider.name == "shelve")
+				{
+					print(rays[i].collider.transform.position.y);
+					gameObject.transform.position = new Vector3(transform.position.x,
+					                                            rays[i].collider.transform.position.y +
+					                                            gameObject.GetComponent<SpriteRenderer>().
+					                                            bounds.size.y / 2 + 0.1f, -0.01f);
+					print("yes");
+					break;
+				}
+				if (rays[i].collider.name == "cupboard-2")
+				{
+					print(rays[i].collider.transform.position.y);
+					gameObject.transform.position = new Vector3(transform.position.x,
+					                                            rays[i].collider.transform.position.y +
+					                                            gameObject.GetComponent<SpriteRenderer>().
+					                                            bounds.size.y / 2 + 0.67f, -0.01f);
+					print("yes");
+					break;
+				}
+				if (rays[i].collider.name == "table")
+				{
+					print(rays[i].collider.transform.position.y);
+					if(!collidedWithTable)
+					{
+						gameObject.transform.position = new Vector3(transform.position.x,
+						                                            rays[i].collider.transform.position.y +
+						                                            gameObject.GetComponent<SpriteRenderer>().
+						                                            bounds.size.y / 2, -0.01f);
+						print("yes");
+						break;
+					}else
+						break;
+				}
+				if (rays[i].collider.name == "bathtubleft")
+				{
+					print(rays[i].collider.transform.position.y);
+					if(!collidedWithBathTubLeft)
+					{
+						gameObject.transform.position = new Vector3(transform.position.x,
+						                                            rays[i].collider.transform.position.y +
+						                                            gameObject.GetComponent<SpriteRenderer>().
+						                                            bounds.size.y / 2, -0.01f);
+						print("yes");
+						break;
+					}else
+						break;
+				}
+				if (rays[i].collider.name == "stool")
+				{
+					print(rays[i].collider.transform.position.y);
+					if(!collidedWithStool)
+					{
+						gameObject.transform.position = new Vector3(transform.position.x,
+						                                            rays[i].collider.transform.position.y +
+						                                            gameObject.GetComponent<SpriteRenderer>().
+						                                            bounds.size.y / 2, -0.01f);
+						print("yes");
+						break;
+					}else
+						break;
+				}
+				if (rays[i].collider.name == "layer1")
+				{
+					print(rays[i].collider.transform.position.y);
+					gameObject.transform.position = new Vector3(transform.position.x,
+					                                            rays[i].collider.transform.position.y +
+					                                            gameObject.GetComponent<SpriteRenderer>().
+					                                            bounds.size.y / 2, -0.01f);
+					print("yes");
+					break;
+				}
+				if (rays[i].collider.name == "layer2")
+				{
+					print(rays[i].collider.transform.position.y);
+					gameObject.transform.position = new Vector3(transform.position.x,
+					                                            rays[i].collider.transform.position.y +
+					                                            gameObject.GetComponent<SpriteRenderer>().
+					                                            bounds.size.y / 2, -0.01f);
+					print("yes");
+					break;	
+				}
+				if (rays[i].collider.name == "layer3")
+				{
+					print(rays[i].collider.transform.position.y);
+					gameObject.transform.position = new Vector3(transform.position.x,
+					                                            rays[i].collider.transform.position.y +
+					                                            gameObject.GetComponent<SpriteRenderer>().
+					                                            bounds.size.y / 2, -0.01f);
+					print("yes");
+					break;	
+				}
+				if (rays[i].collider.name == "layer4")
+				{
+					print(rays[i].collider.transform.position.y);
+					gameObject.transform.position = new Vector3(transform.position.x,
+					                                            rays[i].collider.transform.position.y +
+					                                            gameObject.GetComponent<SpriteRenderer>().
+					                                            bounds.size.y / 2, -0.01f);
+					print("yes");
+					break;	
+				}
+				if(rays[i].collider.name=="ground" )
+				{
+					if(isInGround)
+					{
+						transform.position = new Vector3(lastPosAtG.x , lastPosAtG.y, -0.01f);
+						return;
+					}
+					Transform chil  = rays[i].collider.transform.GetChild(0);
+					print(rays[i].collider.transform.position.y);
+					gameObject.transform.position = new Vector3(transform.position.x,
+					                                            chil.position.y +
+					                                            gameObject.GetComponent<SpriteRenderer>().
+					                                            bounds.size.y / 2, -0.01f);
+					print("yes");
+					break;
+				}
+			}
+			
+		}
+		
+	}
+	
+	void OnTriggerEnter2D(Collider2D other)
+	{
+		if (other.name == "cupboard-2-Collider")
+		{
+			StaticVariables.inObjectCollider = true;
+		}
+		if (other.name == "tabl-collider")
+		{
+			StaticVariables.inObjectCollider = true;
+		}
+		if(other.name == "table")
+		{
+			collidedWithTable = true;
+		}
+		if(other.name == "bathtubleft")
+		{
+			collidedWithBathTubLeft = true;
+		}
+		if(other.name == "stool")
+		{
+			collidedWithStool = true;
+		}
+	}
+	void OnTriggerStay2D(Collider2D other)
+	{
+		if(other.name == "ground")
+		{
+			Debug.Log("---------------------");
+			isInGround = true;
+			
+		}
+		if (StaticVariables.inObjectCollider)
+		{
+			if (other.name == "cupboard-2-Collider")
+			{
+				transform.position = new Vector3(3.4f, transform.position.y, transform.position.z);
+			}
+			if (other.name == "tabl-collider")
+			{
+				transform.position = new Vector3(1.1f, -1.79f, transform.position.z);
+				
+			}
+		}
+		if(other.name == "table")
+		{
+			collidedWithTable = true;
+		}
+		if(other.name == "bathtubleft")
+		{
+			collidedWithBathTubLeft = true;
+		}
+		if(other.name == "stool")
+		{
+			collidedWithStool = true;
+		}
+	}
+	void OnTriggerExit2D(Collider2D other)
+	{
+		if(other.name == "ground")
+		{
+			Debug.Log("---------------------");
+			isInGround = false;
+		}
+		if (other.name == "cupboard-2-Collider")
+		{
+			StaticVariables.inObjectCollider = false;
+		}
+		if (other.name == "tabl-collider")
+		{
+			StaticVariables.inObjectCollider = false;
+		}
+		if(other.name == "table")
+		{
+			collidedWithTable = false;
+		}
+		if(other.name == "bathtubleft")
+		{
+			collidedWithBathTubLeft = false;
+		}
+		if(other.name == "stool")
+		{
+			collidedWithStool = false;
+		}
+	}
+	
+}

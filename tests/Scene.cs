@@ -29,14 +29,14 @@ static class Scene
         Log.Clear();
     }
 
-    // An object with a sprite at (x, y) and a component T whose fields are set before its Awake.
+    // An object with a sprite at (x, y) and a component T, whose fields are set before its Awake.
     public static T Build<T>(string name, float x, float y, Action<T> set = null) where T : Component
     {
         var obj = new GameObject(name);
         obj.SetActive(false);
         obj.transform.position = new Vector3(x, y);
         obj.AddComponent<SpriteRenderer>();
-        var component = obj.AddComponent<T>();
+        var component = obj.GetComponent<T>() ?? obj.AddComponent<T>();
         set?.Invoke(component);
         obj.SetActive(true);
         return component;

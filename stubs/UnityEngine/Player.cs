@@ -88,8 +88,10 @@ namespace UnityEngine
         static List<MonoBehaviour> Behaviours() =>
             objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
 
+        // A component that is to be destroyed at the end of the frame gets no more messages.
         internal static void Send(Component target, string message, params object[] args)
         {
+            if (doomed.Contains(target) || doomed.Contains(target.gameObject)) return;
             var method = target.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             method?.Invoke(target, BindingFlags.DoNotWrapExceptions, null, args, null);
         }

@@ -23,7 +23,13 @@ namespace UnityEngine
             if (obj != null) Player.doomed.Add(obj);
         }
 
-        public static Object Instantiate(Object original) => Player.Copy((GameObject)original);
+        // The copy is named as in Unity: "name(Clone)".
+        public static Object Instantiate(Object original)
+        {
+            var copy = Player.Copy((GameObject)original);
+            copy.name += "(Clone)";
+            return copy;
+        }
     }
 
     public sealed class GameObject : Object

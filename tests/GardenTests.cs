@@ -69,6 +69,8 @@ public class GardenTests
         Player.Frame();
         Assert.False(garden.nextbutton.activeSelf);
         ArrowAt(-4.7f, -2.5f);
+        Player.Frame(15);
+        Assert.InRange(GameObject.Find("Arrow").transform.position.y, -2.8f, -2.6f);
 
         Scene.Hold(tool.transform.position);
         ArrowAt(-1.68f, -2.5f);

@@ -69,12 +69,8 @@ namespace UnityEngine
         // Empties the scene and resets time, level, pointer and quit state.
         public static void Clear()
         {
-            foreach (var obj in objects) obj.destroyed = true;
-            objects.Clear();
+            Empty();
             doomed.Clear();
-            routines.Clear();
-            touching.Clear();
-            pressed = null;
             wasHeld = Input.held = Input.up = false;
             Input.keyUp = Input.nextKeyUp = null;
             Time.clock = 0;
@@ -144,13 +140,18 @@ namespace UnityEngine
             objects.Remove(gameObject);
         }
 
-        static void ChangeLevel()
+        static void Empty()
         {
             foreach (var obj in objects) obj.destroyed = true;
             objects.Clear();
             routines.Clear();
             touching.Clear();
             pressed = null;
+        }
+
+        static void ChangeLevel()
+        {
+            Empty();
             Application.loadedLevelName = Application.nextLevel;
             Application.loadedLevel = Application.nextLevelIndex;
             Application.nextLevel = null;

@@ -157,13 +157,13 @@ namespace UnityEngine
             Application.nextLevel = null;
         }
 
-        internal static IEnumerable<Collider2D> Colliders() =>
+        internal static List<Collider2D> Colliders() =>
             objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider2D>()).Where(c => c.enabled).ToList();
 
         // Every pair of overlapping colliders, at least one a trigger, gets Enter, then Stay, then Exit.
         static void Triggers()
         {
-            var colliders = Colliders().ToList();
+            var colliders = Colliders();
             var now = new List<(Collider2D, Collider2D)>();
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)

@@ -3,7 +3,6 @@ using UnityEngine;
 public class StaticVariables {
 
 	public static int sortNumber = 50;
-	public static bool inObjectCollider;
 	public static bool isDragTrue, isDragTrueSeedBag, isDragWatering;
 	public static bool indecationPot1, indecationPot2, indecationTrolly;
 	public static int isClayCollectedNumber, ClayCollectedTrollyNumber, SeedDropedNumber, wateringNumber;
@@ -13,7 +12,6 @@ public class StaticVariables {
 	public static void ResetAll()
 	{
 		sortNumber = 50;
-		inObjectCollider = false;
 		isDragTrue = isDragTrueSeedBag = isDragWatering = false;
 		indecationPot1 = indecationPot2 = indecationTrolly = false;
 		isClayCollectedNumber = ClayCollectedTrollyNumber = SeedDropedNumber = wateringNumber = 0;

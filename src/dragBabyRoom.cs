@@ -17,6 +17,7 @@ public class dragBabyRoom : MonoBehaviour
     public bool collidedWithStool;
     public int Sort;
     bool isInGround;
+    bool inObjectCollider;
 
     public event Action ActionDownEvent;
     public event Action ActionMoveEvent;
@@ -95,7 +96,7 @@ public class dragBabyRoom : MonoBehaviour
         if(gameObject.tag=="poster"){
 
         }
-            else if (!StaticVariables.inObjectCollider)
+            else if (!inObjectCollider)
             {
 
                 RaycastHit2D[] rays = Physics2D.RaycastAll(PositionForArrow.position, -Vector2.up);
@@ -215,11 +216,11 @@ public class dragBabyRoom : MonoBehaviour
     {
         if (other.name == "cupboard-2-Collider")
         {
-            StaticVariables.inObjectCollider = true;
+            inObjectCollider = true;
         }
         if (other.name == "tabl-collider")
         {
-            StaticVariables.inObjectCollider = true;
+            inObjectCollider = true;
         }
         if(other.name == "table")
         {
@@ -242,7 +243,7 @@ public class dragBabyRoom : MonoBehaviour
             isInGround = true;
 
         }
-        if (StaticVariables.inObjectCollider)
+        if (inObjectCollider)
         {
             if (other.name == "cupboard-2-Collider")
             {
@@ -276,11 +277,11 @@ public class dragBabyRoom : MonoBehaviour
         }
         if (other.name == "cupboard-2-Collider")
         {
-            StaticVariables.inObjectCollider = false;
+            inObjectCollider = false;
         }
         if (other.name == "tabl-collider")
         {
-            StaticVariables.inObjectCollider = false;
+            inObjectCollider = false;
         }
         if(other.name == "table")
         {

@@ -14,6 +14,7 @@ public class dragBedroom : MonoBehaviour
     public int Sort;
 
     bool isInGround = false;
+    bool inObjectCollider;
     Vector3 lastPosAtG = Vector3.zero;
 
     public event Action ActionDownEvent;
@@ -31,7 +32,7 @@ public class dragBedroom : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        print(StaticVariables.inObjectCollider);
+        print(inObjectCollider);
     }
 
 
@@ -113,7 +114,7 @@ public class dragBedroom : MonoBehaviour
         }
         else
         {
-            if (!StaticVariables.inObjectCollider)
+            if (!inObjectCollider)
             {
 
                 Vector2 v = PositionForArrow.position;
@@ -189,11 +190,11 @@ public class dragBedroom : MonoBehaviour
     {
 
         if (other.name == "cupboard-2-Collider")
-        { StaticVariables.inObjectCollider = true; }
+        { inObjectCollider = true; }
 
 
         if (other.name == "tabl-collider")
-        { StaticVariables.inObjectCollider = true; }
+        { inObjectCollider = true; }
 
     }
     void OnTriggerStay2D(Collider2D other)
@@ -203,7 +204,7 @@ public class dragBedroom : MonoBehaviour
             Debug.Log("---------------------");
             isInGround = true;
         }
-        if (StaticVariables.inObjectCollider)
+        if (inObjectCollider)
         {
             if (other.name == "cupboard-2-Collider")
             { transform.position = new Vector3(3.4f, transform.position.y, transform.position.z); }
@@ -228,11 +229,11 @@ public class dragBedroom : MonoBehaviour
             isInGround = false;
         }
         if (other.name == "cupboard-2-Collider")
-        { StaticVariables.inObjectCollider = false; }
+        { inObjectCollider = false; }
 
 
         if (other.name == "tabl-collider")
-        { StaticVariables.inObjectCollider = false; }
+        { inObjectCollider = false; }
     }
 
 }

@@ -17,6 +17,7 @@ public class garageDrag : MonoBehaviour
     public int Sort;
 
     public bool isInGround = false;
+    bool inObjectCollider;
     Vector3 lastPosAtG = Vector3.zero;
 
     public event Action ActionDownEvent;
@@ -201,7 +202,7 @@ public class garageDrag : MonoBehaviour
         }
         else
         {
-            if (!StaticVariables.inObjectCollider)
+            if (!inObjectCollider)
             {
                 
                    Vector2 v = PositionForArrow.position;
@@ -315,11 +316,11 @@ public class garageDrag : MonoBehaviour
     {
 
         if (other.name == "cupboard-2-Collider")
-        { StaticVariables.inObjectCollider = true; }
+        { inObjectCollider = true; }
        
 
         if (other.name == "tabl-collider")
-        { StaticVariables.inObjectCollider = true; }
+        { inObjectCollider = true; }
 
         if (other.name=="table")
         {
@@ -343,7 +344,7 @@ public class garageDrag : MonoBehaviour
             Debug.Log("---------------------");
             isInGround = true;
         }
-        if (StaticVariables.inObjectCollider)
+        if (inObjectCollider)
         {
             if (other.name == "cupboard-2-Collider")
             { transform.position = new Vector3(3.4f, transform.position.y, transform.position.z); }
@@ -382,11 +383,11 @@ public class garageDrag : MonoBehaviour
             isInGround = false;
         }
         if (other.name == "cupboard-2-Collider")
-        { StaticVariables.inObjectCollider = false; }
+        { inObjectCollider = false; }
 
 
         if (other.name == "tabl-collider")
-        { StaticVariables.inObjectCollider = false; }
+        { inObjectCollider = false; }
 
         if (other.name == "table")
         {

@@ -17,6 +17,7 @@ public class kitchenDrag : MonoBehaviour
 	public bool collidedWithTable,collidedWithsofa,collidedWithStool;
     public int Sort;
     bool isInGround = false;
+    bool inObjectCollider;
     private Vector3 lastPosAtG = Vector3.zero;
 
     void Start ()
@@ -118,7 +119,7 @@ public class kitchenDrag : MonoBehaviour
 			GetComponent<SpriteRenderer>().sortingOrder = 6;
 
 		}
-		else if(StaticVariables.inObjectCollider==false){
+		else if(inObjectCollider==false){
 				RaycastHit2D[] hits;
 				hits = Physics2D.RaycastAll(PositionForArrow.position,-Vector2.up);
 				
@@ -241,11 +242,11 @@ public class kitchenDrag : MonoBehaviour
 	{
 		if(other.name=="cupboard-2-Collider")
 		{
-			StaticVariables.inObjectCollider = true;
+			inObjectCollider = true;
 		}
 		if(other.name=="tabl-collider")
 		{
-			StaticVariables.inObjectCollider = true;
+			inObjectCollider = true;
 		}
 		if (other.name == "table")
 		{
@@ -271,7 +272,7 @@ public class kitchenDrag : MonoBehaviour
             isInGround = true;
         }
 
-		if(StaticVariables.inObjectCollider==true)
+		if(inObjectCollider==true)
 		{
 			if(other.name=="cupboard-2-Collider")
 			{
@@ -306,11 +307,11 @@ public class kitchenDrag : MonoBehaviour
         }
             if (other.name=="cupboard-2-Collider")
 		{
-			StaticVariables.inObjectCollider = false;
+			inObjectCollider = false;
 		}
 		if(other.name=="tabl-collider")
 		{
-			StaticVariables.inObjectCollider = false;
+			inObjectCollider = false;
 		}
 		if (other.name == "table")
 		{

@@ -15,6 +15,7 @@ public class toyroomDrag : MonoBehaviour {
 	public int Sort;
 	Vector3 lastPosAtG = Vector3.zero;
 	bool isInGround = false;
+	bool inObjectCollider;
 	void Start()
 	{
 		particles = GameObject.Find ("Hit_03").GetComponent<ParticleSystem> ();
@@ -112,7 +113,7 @@ public class toyroomDrag : MonoBehaviour {
 		
 		} else {
 			
-			if(!StaticVariables.inObjectCollider)
+			if(!inObjectCollider)
 			{
 				
 				RaycastHit2D[] hit2 = Physics2D.RaycastAll(PositionForArrow.transform.position ,-Vector2.up);
@@ -263,13 +264,13 @@ public class toyroomDrag : MonoBehaviour {
 		if(other.name == "cupboard-2-Collider")
 		{
 
-			StaticVariables.inObjectCollider = true;
+			inObjectCollider = true;
 
 		}
 		if(other.name == "tabl-collider")
 		{
 			
-			StaticVariables.inObjectCollider = true;
+			inObjectCollider = true;
 			
 		}
 		if(other.name == "table")
@@ -294,7 +295,7 @@ public class toyroomDrag : MonoBehaviour {
 						Debug.Log ("---------------------");
 						isInGround = true;
 			}
-		if(StaticVariables.inObjectCollider)
+		if(inObjectCollider)
 		{
 
 			if(other.name == "cupboard-2-Collider")
@@ -341,13 +342,13 @@ public class toyroomDrag : MonoBehaviour {
 		if(other.name == "cupboard-2-Collider")
 		{
 			
-			StaticVariables.inObjectCollider = false;
+			inObjectCollider = false;
 			
 		}
 		if(other.name == "tabl-collider")
 		{
 			
-			StaticVariables.inObjectCollider = false;
+			inObjectCollider = false;
 			
 		}
 		if(other.name == "table")

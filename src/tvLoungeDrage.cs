@@ -4,7 +4,7 @@
  * records the grab offset and lifts the sprite above the others using the shared counter in
  * StaticVariables. Each drag step clamps the position and remembers it. The trigger callbacks keep
  * flags that the release code reads: contact with the table, sofa, stool and ground, and the
- * inObjectCollider flag shared by every instance. Subscribers get an event on press, on each drag
+ * object's own inObjectCollider flag. Subscribers get an event on press, on each drag
  * step and on release.
  */
 using UnityEngine;
@@ -41,6 +41,7 @@ public class tvLoungeDrage : MonoBehaviour {
 /// to the floor.
 /// </summary>
 private bool isInGround;
+private bool inObjectCollider;
 private Vector3 lastPosAtG=Vector3.zero;
 	// Use this for initialization
 	void Start () 
@@ -178,7 +179,7 @@ private Vector3 lastPosAtG=Vector3.zero;
 
 			
 		}
-		else if(!StaticVariables.inObjectCollider)
+		else if(!inObjectCollider)
 		{
 			// RaycastAll returns hits sorted by distance, so the nearest surface with a recognized
 			// name wins and the loop breaks there.
@@ -312,20 +313,19 @@ private Vector3 lastPosAtG=Vector3.zero;
 	}
 	
 	/// <summary>
-	/// Entering a cupboard or table zone sets a flag shared by all draggable objects; any exit
-	/// clears it for all of them.
+	/// Entering a cupboard or table zone sets this object's flag; leaving it clears the flag.
 	/// </summary>
 	void OnTriggerEnter2D(Collider2D other)
 	{
 		if(other.name == "cupboard-2-Collider")
 		{
-			StaticVariables.inObjectCollider = true;
+			inObjectCollider = true;
 			
 		}
 		
 		if(other.name == "tabl-collider")
 		{
-			StaticVariables.inObjectCollider = true;
+			inObjectCollider = true;
 			
 		}
 		
@@ -360,7 +360,7 @@ private Vector3 lastPosAtG=Vector3.zero;
 			isInGround=true;
 		}
 
-		if(StaticVariables.inObjectCollider)
+		if(inObjectCollider)
 		{
 			if(other.name == "cupboard-2-Collider")
 			{
@@ -408,13 +408,13 @@ private Vector3 lastPosAtG=Vector3.zero;
 		}
 		if(other.name == "cupboard-2-Collider")
 		{
-			StaticVariables.inObjectCollider = false;
+			inObjectCollider = false;
 			
 		}
 		
 		if(other.name == "tabl-collider")
 		{
-			StaticVariables.inObjectCollider = false;
+			inObjectCollider = false;
 			
 		}
 		

@@ -18,6 +18,7 @@ public class washroomDrag : MonoBehaviour {
 	public bool collidedWithStool;
 	public int Sort;
 	bool isInGround;
+	bool inObjectCollider;
 	
 	public event Action ActionDownEvent;
 	public event Action ActionMoveEvent;
@@ -112,7 +113,7 @@ public class washroomDrag : MonoBehaviour {
 			{
 				
 			}
-		else if (!StaticVariables.inObjectCollider)
+		else if (!inObjectCollider)
 		{
 			
 			RaycastHit2D[] rays = Physics2D.RaycastAll(PositionForArrow.position, -Vector2.up);
@@ -246,11 +247,11 @@ public class washroomDrag : MonoBehaviour {
 	{
 		if (other.name == "cupboard-2-Collider")
 		{
-			StaticVariables.inObjectCollider = true;
+			inObjectCollider = true;
 		}
 		if (other.name == "tabl-collider")
 		{
-			StaticVariables.inObjectCollider = true;
+			inObjectCollider = true;
 		}
 		if(other.name == "table")
 		{
@@ -273,7 +274,7 @@ public class washroomDrag : MonoBehaviour {
 			isInGround = true;
 			
 		}
-		if (StaticVariables.inObjectCollider)
+		if (inObjectCollider)
 		{
 			if (other.name == "cupboard-2-Collider")
 			{
@@ -307,11 +308,11 @@ public class washroomDrag : MonoBehaviour {
 		}
 		if (other.name == "cupboard-2-Collider")
 		{
-			StaticVariables.inObjectCollider = false;
+			inObjectCollider = false;
 		}
 		if (other.name == "tabl-collider")
 		{
-			StaticVariables.inObjectCollider = false;
+			inObjectCollider = false;
 		}
 		if(other.name == "table")
 		{

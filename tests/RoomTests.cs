@@ -87,12 +87,17 @@ public class RoomTests
         Scene.Load("BabyRoom");
         Scene.Surface("layer2", 0, -2, 6, 0.5f);
         Scene.Surface("bed", 4, -1, 2, 0.5f);
+        Scene.Surface("tabl-collider", 1.1f, -1.79f, 2, 2);
+        var doll = Item<dragBabyRoom>("doll", 1.5f, -1.5f);
         var frame = Item<dragBabyRoom>("frame", -3, 1);
         frame.tag = "poster";
         var chair = Item<dragBabyRoom>("chair", 0, 1);
         var teddy = Item<dragBabyRoom>("teddy", 4, 2);
         Player.Frame();
 
+        // The doll resting in the table zone leaves the others snapping.
+        Scene.Drop(doll, new Vector3(1.5f, -1.5f));
+        Scene.Near(1.1f, -1.79f, doll.transform.position);
         Scene.Drop(frame, new Vector3(0, 0));
         Scene.Near(-2.37f, 0.52f, frame.transform.position);
         Scene.Drop(chair, new Vector3(0, 0));
@@ -191,7 +196,14 @@ public class RoomTests
 
         Scene.Drop(cup, new Vector3(1.5f, -1.5f));
         Scene.Near(1.1f, -1.79f, cup.transform.position);
-        Assert.True(StaticVariables.inObjectCollider);
+
+        // Another item leaving the cupboard zone leaves the cup's zone pinning it.
+        var plate = Item<kitchenDrag>("plate", 3.4f, 1);
+        Scene.Surface("cupboard-2-Collider", 3.4f, 1, 2, 2);
+        Player.Frame();
+        Scene.Drop(plate, new Vector3(6, 1));
+        Scene.Drop(cup, new Vector3(1.5f, -1.5f));
+        Scene.Near(1.1f, -1.79f, cup.transform.position);
     }
 
     [Fact]

@@ -69,18 +69,19 @@ public class gardenController : MonoBehaviour {
 
         if (StaticVariables.ClayCollectedTrollyNumber == 1) 
         {
-            hotlineheight -= 0.00000005f;
+            hotlineheight -= 0.01f;
             trollyClay.GetComponent<SpriteRenderer>().size = new Vector2(1.99f,hotlineheight);
 
             if(trollyClay.GetComponent<SpriteRenderer>().size.y<=0.83f)
             {
                 trollyClay.GetComponent<SpriteRenderer>().size = new Vector2(1.99f, 0.83f); 
+                hotlineheight = 0.83f;
             }
         }
 
         if (StaticVariables.ClayCollectedTrollyNumber == 2)
         {
-            hotlineheight -= 0.00000005f;
+            hotlineheight -= 0.01f;
             trollyClay.GetComponent<SpriteRenderer>().size = new Vector2(1.99f, hotlineheight);
 
             if (trollyClay.GetComponent<SpriteRenderer>().size.y <= 0.66f)

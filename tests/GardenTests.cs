@@ -59,6 +59,8 @@ public class GardenTests
         Assert.InRange(arrow.y, y - 0.31f, y + 0.001f);
     }
 
+    static float TrollyClay(gardenController garden) => garden.trollyClay.GetComponent<SpriteRenderer>().size.y;
+
     [Fact]
     public void TheGardenPlaysThroughToTheNextLevel()
     {
@@ -87,12 +89,16 @@ public class GardenTests
         Player.Frame(120);
         Assert.Equal(1, garden.clayPot1.transform.localScale.y);
         Assert.False(garden.toolMudAnimated.activeSelf);
+        Assert.Equal(0.83f, TrollyClay(garden));
 
         Scene.Drop(tool, trolly);
         Assert.True(garden.toolmudStatic.activeSelf);
+        Assert.InRange(TrollyClay(garden), 0.67f, 0.82f);
         Scene.Drop(tool, pot2);
         Player.Frame(120);
         Assert.Equal(1, garden.clayPot2.transform.localScale.y);
+        Assert.Equal(0.66f, TrollyClay(garden));
+        Assert.Equal(3, StaticVariables.ClayCollectedTrollyNumber);
         Scene.Near(-4.8f, -2.81f, tool.transform.position);
         ArrowAt(-5.72f, -1.96f);
 

@@ -62,25 +62,25 @@ public class dragBedroom : MonoBehaviour
 
         var curPos = new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenPoint.z);
 
-        Vector3 xx = Camera.main.ScreenToWorldPoint(curPos) + offset;
+        Vector3 targetPosition = Camera.main.ScreenToWorldPoint(curPos) + offset;
         if (gameObject.name == "poster")
         {
-            float a = Mathf.Clamp(xx.x, 1.1f, 3.07f);
+            float targetX = Mathf.Clamp(targetPosition.x, 1.1f, 3.07f);
 
 
-            float b = Mathf.Clamp(xx.y, -0.15f,1.84f);
+            float targetY = Mathf.Clamp(targetPosition.y, -0.15f,1.84f);
 
 
 
-            gameObject.transform.position = new Vector3(a, b, -0.01f);
+            gameObject.transform.position = new Vector3(targetX, targetY, -0.01f);
         }
         else
         {
-            float a = Mathf.Clamp(xx.x, -6.5f, 6.5f);
+            float targetX = Mathf.Clamp(targetPosition.x, -6.5f, 6.5f);
 
-			float b = Mathf.Clamp(xx.y , -3.43f , 3.43f);
+			float targetY = Mathf.Clamp(targetPosition.y , -3.43f , 3.43f);
 
-            gameObject.transform.position = new Vector3(a, b, -0.01f);
+            gameObject.transform.position = new Vector3(targetX, targetY, -0.01f);
         }
 
         lastPosAtG = gameObject.transform.position;

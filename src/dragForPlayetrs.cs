@@ -43,13 +43,13 @@ public class dragForPlayetrs : MonoBehaviour
 
         var curPos = new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenPoint.z);
 
-        Vector3 xx = Camera.main.ScreenToWorldPoint(curPos) + offset;
+        Vector3 targetPosition = Camera.main.ScreenToWorldPoint(curPos) + offset;
 
-        float a=Mathf.Clamp(xx.x,-6.5f,6.5f);
+        float targetX=Mathf.Clamp(targetPosition.x,-6.5f,6.5f);
 
-		float b = Mathf.Clamp(xx.y, -3.43f, 2.4f);
+		float targetY = Mathf.Clamp(targetPosition.y, -3.43f, 2.4f);
 
-        gameObject.transform.position = new Vector3(a,b, -0.01f);
+        gameObject.transform.position = new Vector3(targetX,targetY, -0.01f);
 
         if (ActionMoveEvent != null)
         {

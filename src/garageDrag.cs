@@ -65,71 +65,71 @@ public class garageDrag : MonoBehaviour
 
         var curPos = new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenPoint.z);
 
-        Vector3 xx = Camera.main.ScreenToWorldPoint(curPos) + offset;
+        Vector3 targetPosition = Camera.main.ScreenToWorldPoint(curPos) + offset;
 
     
         if (gameObject.name =="light")
         {
-            float a = Mathf.Clamp(xx.x, 4.67f, 5.9f);
+            float targetX = Mathf.Clamp(targetPosition.x, 4.67f, 5.9f);
 
 
-            float b = Mathf.Clamp(xx.y, 2.2f, 2.8f);
+            float targetY = Mathf.Clamp(targetPosition.y, 2.2f, 2.8f);
 
-            gameObject.transform.position = new Vector3(a, b, -0.01f);
+            gameObject.transform.position = new Vector3(targetX, targetY, -0.01f);
         }
         else if(gameObject.tag=="poster")
         {
-            float a = Mathf.Clamp(xx.x, -3.54f, 3.49f);
+            float targetX = Mathf.Clamp(targetPosition.x, -3.54f, 3.49f);
 
 
-            float b = Mathf.Clamp(xx.y, -0.3f, 0.51f);
+            float targetY = Mathf.Clamp(targetPosition.y, -0.3f, 0.51f);
 
-            gameObject.transform.position = new Vector3(a, b, -0.01f);
+            gameObject.transform.position = new Vector3(targetX, targetY, -0.01f);
         }
         else if (gameObject.name == "welder")
         {
-            float a = Mathf.Clamp(xx.x, -3.75f, 3.77f);
+            float targetX = Mathf.Clamp(targetPosition.x, -3.75f, 3.77f);
 
 
-            float b = Mathf.Clamp(xx.y, 2.16f, 2.16f);
+            float targetY = Mathf.Clamp(targetPosition.y, 2.16f, 2.16f);
 
-            gameObject.transform.position = new Vector3(a, b, -0.01f);
+            gameObject.transform.position = new Vector3(targetX, targetY, -0.01f);
         }
         else if (gameObject.name == "fire")
         {
-            float a = Mathf.Clamp(xx.x, -5.5f, 4.591042f);
+            float targetX = Mathf.Clamp(targetPosition.x, -5.5f, 4.591042f);
 
 
-            float b = Mathf.Clamp(xx.y, -2.28f, 0.94f);
+            float targetY = Mathf.Clamp(targetPosition.y, -2.28f, 0.94f);
 
-            gameObject.transform.position = new Vector3(a, b, -0.01f);
+            gameObject.transform.position = new Vector3(targetX, targetY, -0.01f);
         }
         else if (gameObject.name == "watch")
         {
-            float a = Mathf.Clamp(xx.x, 5.36f, 5.56f);
+            float targetX = Mathf.Clamp(targetPosition.x, 5.36f, 5.56f);
 
 
-            float b = Mathf.Clamp(xx.y, -0.89f, 2.35f);
+            float targetY = Mathf.Clamp(targetPosition.y, -0.89f, 2.35f);
 
-            gameObject.transform.position = new Vector3(a, b, -0.01f);
+            gameObject.transform.position = new Vector3(targetX, targetY, -0.01f);
         }
         else if (gameObject.name == "car")
         {
-            float a = Mathf.Clamp(xx.x, -1.5f, 1.61f);
+            float targetX = Mathf.Clamp(targetPosition.x, -1.5f, 1.61f);
 
 
-            float b = Mathf.Clamp(xx.y, -1.12f, -1.12f);
+            float targetY = Mathf.Clamp(targetPosition.y, -1.12f, -1.12f);
 
-            gameObject.transform.position = new Vector3(a, b, -0.01f);
+            gameObject.transform.position = new Vector3(targetX, targetY, -0.01f);
         }
         else
         {
-            float a = Mathf.Clamp(xx.x, -5.5f, 5.64f);
+            float targetX = Mathf.Clamp(targetPosition.x, -5.5f, 5.64f);
 
 
-            float b = Mathf.Clamp(xx.y, -2.64f, 3.43f);
+            float targetY = Mathf.Clamp(targetPosition.y, -2.64f, 3.43f);
 
-            gameObject.transform.position = new Vector3(a, b, -0.01f);
+            gameObject.transform.position = new Vector3(targetX, targetY, -0.01f);
         }
 
         lastPosAtG = gameObject.transform.position;

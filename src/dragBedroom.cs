@@ -117,54 +117,52 @@ public class dragBedroom : MonoBehaviour
             if (!inObjectCollider)
             {
 
-                Vector2 v = PositionForArrow.position;
-                Vector2 v1 = -(Vector2.up);
-                RaycastHit2D[] r = Physics2D.RaycastAll(v, v1);
-                for (int i = 0; i < r.Length; i++)
+                RaycastHit2D[] rays = Physics2D.RaycastAll(PositionForArrow.position, -Vector2.up);
+                for (int i = 0; i < rays.Length; i++)
                 {
-                    if (r[i].collider.name == "shelve")
+                    if (rays[i].collider.name == "shelve")
                     {
-                        print(r[i].collider.transform.position.y);
-                        gameObject.transform.position = new Vector3(transform.position.x, r[i].collider.transform.position.y + ((gameObject.GetComponent<SpriteRenderer>().bounds.size.y) / 2) + 0.1f, -0.01f);
+                        print(rays[i].collider.transform.position.y);
+                        gameObject.transform.position = new Vector3(transform.position.x, rays[i].collider.transform.position.y + ((gameObject.GetComponent<SpriteRenderer>().bounds.size.y) / 2) + 0.1f, -0.01f);
                         print("yes");
                         break;
                     }
-                    else if (r[i].collider.name == "cupboard-2")
+                    else if (rays[i].collider.name == "cupboard-2")
                     {
-                        print(r[i].collider.transform.position.y);
-                        gameObject.transform.position = new Vector3(transform.position.x, r[i].collider.transform.position.y + ((gameObject.GetComponent<SpriteRenderer>().bounds.size.y) / 2) + 0.67f, -0.01f);
+                        print(rays[i].collider.transform.position.y);
+                        gameObject.transform.position = new Vector3(transform.position.x, rays[i].collider.transform.position.y + ((gameObject.GetComponent<SpriteRenderer>().bounds.size.y) / 2) + 0.67f, -0.01f);
                         print("yes");
                         break;
                     }
-                    else if (r[i].collider.name == "tableObj")
+                    else if (rays[i].collider.name == "tableObj")
                     {
-                        print(r[i].collider.transform.position.y);
-                        gameObject.transform.position = new Vector3(transform.position.x, r[i].collider.transform.position.y + ((gameObject.GetComponent<SpriteRenderer>().bounds.size.y) / 2), -0.01f);
+                        print(rays[i].collider.transform.position.y);
+                        gameObject.transform.position = new Vector3(transform.position.x, rays[i].collider.transform.position.y + ((gameObject.GetComponent<SpriteRenderer>().bounds.size.y) / 2), -0.01f);
                         print("yes");
                         break;
                     }
-                    else if (r[i].collider.name == "layer1")
+                    else if (rays[i].collider.name == "layer1")
                     {
-                        print(r[i].collider.transform.position.y);
-                        gameObject.transform.position = new Vector3(transform.position.x, r[i].collider.transform.position.y + ((gameObject.GetComponent<SpriteRenderer>().bounds.size.y) / 2), -0.01f);
+                        print(rays[i].collider.transform.position.y);
+                        gameObject.transform.position = new Vector3(transform.position.x, rays[i].collider.transform.position.y + ((gameObject.GetComponent<SpriteRenderer>().bounds.size.y) / 2), -0.01f);
                         print("yes");
                         break;
                     }
-                    else if (r[i].collider.name == "layer2")
+                    else if (rays[i].collider.name == "layer2")
                     {
-                        print(r[i].collider.transform.position.y);
-                        gameObject.transform.position = new Vector3(transform.position.x, r[i].collider.transform.position.y + ((gameObject.GetComponent<SpriteRenderer>().bounds.size.y) / 2), -0.01f);
+                        print(rays[i].collider.transform.position.y);
+                        gameObject.transform.position = new Vector3(transform.position.x, rays[i].collider.transform.position.y + ((gameObject.GetComponent<SpriteRenderer>().bounds.size.y) / 2), -0.01f);
                         print("yes");
                         break;
                     }
-                    else if (r[i].collider.name == "layer3")
+                    else if (rays[i].collider.name == "layer3")
                     {
-                        print(r[i].collider.transform.position.y);
-                        gameObject.transform.position = new Vector3(transform.position.x, r[i].collider.transform.position.y + ((gameObject.GetComponent<SpriteRenderer>().bounds.size.y) / 2), -0.01f);
+                        print(rays[i].collider.transform.position.y);
+                        gameObject.transform.position = new Vector3(transform.position.x, rays[i].collider.transform.position.y + ((gameObject.GetComponent<SpriteRenderer>().bounds.size.y) / 2), -0.01f);
                         print("yes");
                         break;
                     }
-                    else if (r[i].collider.name == "bg")
+                    else if (rays[i].collider.name == "bg")
                     {
                         if (isInGround)
                         {
@@ -173,8 +171,8 @@ public class dragBedroom : MonoBehaviour
                         }
                         else
                         {
-                            Transform yu = r[i].collider.transform.GetChild(0);
-                            print(r[i].collider.transform.position.y);
+                            Transform yu = rays[i].collider.transform.GetChild(0);
+                            print(rays[i].collider.transform.position.y);
                             gameObject.transform.position = new Vector3(transform.position.x, yu.position.y + ((gameObject.GetComponent<SpriteRenderer>().bounds.size.y) / 2), -0.01f);
                             print("yes");
                             break;

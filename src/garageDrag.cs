@@ -205,89 +205,87 @@ public class garageDrag : MonoBehaviour
             if (!inObjectCollider)
             {
                 
-                   Vector2 v = PositionForArrow.position;
-                    Vector2 v1 = -(Vector2.up);
-                    RaycastHit2D[] r = Physics2D.RaycastAll(v, v1);
-                    for (int i = 0; i < r.Length; i++)
+                    RaycastHit2D[] rays = Physics2D.RaycastAll(PositionForArrow.position, -Vector2.up);
+                    for (int i = 0; i < rays.Length; i++)
                     {
-                        if (r[i].collider.name == "shelve")
+                        if (rays[i].collider.name == "shelve")
                         {
-                            print(r[i].collider.transform.position.y);
-                            gameObject.transform.position = new Vector3(transform.position.x, r[i].collider.transform.position.y + ((gameObject.GetComponent<SpriteRenderer>().bounds.size.y) / 2) + 0.1f, -0.01f);
+                            print(rays[i].collider.transform.position.y);
+                            gameObject.transform.position = new Vector3(transform.position.x, rays[i].collider.transform.position.y + ((gameObject.GetComponent<SpriteRenderer>().bounds.size.y) / 2) + 0.1f, -0.01f);
                             print("yes");
                             break;
                         }
-                        else if (r[i].collider.name == "cupboard-2")
+                        else if (rays[i].collider.name == "cupboard-2")
                         {
-                            print(r[i].collider.transform.position.y);
-                            gameObject.transform.position = new Vector3(transform.position.x, r[i].collider.transform.position.y + ((gameObject.GetComponent<SpriteRenderer>().bounds.size.y) / 2) + 0.67f, -0.01f);
+                            print(rays[i].collider.transform.position.y);
+                            gameObject.transform.position = new Vector3(transform.position.x, rays[i].collider.transform.position.y + ((gameObject.GetComponent<SpriteRenderer>().bounds.size.y) / 2) + 0.67f, -0.01f);
                             print("yes");
                         break;
                         }
-                        else if (r[i].collider.name == "table")
+                        else if (rays[i].collider.name == "table")
                         {
-                            print(r[i].collider.transform.position.y);
+                            print(rays[i].collider.transform.position.y);
                         if (!collidedWithTable)
                         {
-                            gameObject.transform.position = new Vector3(transform.position.x, r[i].collider.transform.position.y + ((gameObject.GetComponent<SpriteRenderer>().bounds.size.y) / 2), -0.01f);
+                            gameObject.transform.position = new Vector3(transform.position.x, rays[i].collider.transform.position.y + ((gameObject.GetComponent<SpriteRenderer>().bounds.size.y) / 2), -0.01f);
                             print("yes");
                             break;
                         }
                         break;
                         }
-                        else if (r[i].collider.name == "sofa")
+                        else if (rays[i].collider.name == "sofa")
                         {
-                            print(r[i].collider.transform.position.y);
+                            print(rays[i].collider.transform.position.y);
                         if (!collidedWithsofa)
                         {
-                            gameObject.transform.position = new Vector3(transform.position.x, r[i].collider.transform.position.y + ((gameObject.GetComponent<SpriteRenderer>().bounds.size.y) / 2), -0.01f);
+                            gameObject.transform.position = new Vector3(transform.position.x, rays[i].collider.transform.position.y + ((gameObject.GetComponent<SpriteRenderer>().bounds.size.y) / 2), -0.01f);
                             print("yes");
                             break;
                         }
                         break;
                         }
-                    else if (r[i].collider.name == "stool")
+                    else if (rays[i].collider.name == "stool")
                     {
-                        print(r[i].collider.transform.position.y);
+                        print(rays[i].collider.transform.position.y);
                         if (!collidedWithStool)
                         {
-                            gameObject.transform.position = new Vector3(transform.position.x, r[i].collider.transform.position.y + ((gameObject.GetComponent<SpriteRenderer>().bounds.size.y) / 2) + 0.654f, -0.01f);
+                            gameObject.transform.position = new Vector3(transform.position.x, rays[i].collider.transform.position.y + ((gameObject.GetComponent<SpriteRenderer>().bounds.size.y) / 2) + 0.654f, -0.01f);
                             print("yes");
                             break;
                         }
                         break;
                     }
-                    else if (r[i].collider.name == "layer1")
+                    else if (rays[i].collider.name == "layer1")
                         {
-                            print(r[i].collider.transform.position.y);
-                            gameObject.transform.position = new Vector3(transform.position.x, r[i].collider.transform.position.y + ((gameObject.GetComponent<SpriteRenderer>().bounds.size.y) / 2), -0.01f);
+                            print(rays[i].collider.transform.position.y);
+                            gameObject.transform.position = new Vector3(transform.position.x, rays[i].collider.transform.position.y + ((gameObject.GetComponent<SpriteRenderer>().bounds.size.y) / 2), -0.01f);
                             print("yes");
                             break;
                         }
-                        else if (r[i].collider.name == "layer2")
+                        else if (rays[i].collider.name == "layer2")
                         {
-                            print(r[i].collider.transform.position.y);
-                            gameObject.transform.position = new Vector3(transform.position.x, r[i].collider.transform.position.y + ((gameObject.GetComponent<SpriteRenderer>().bounds.size.y) / 2), -0.01f);
+                            print(rays[i].collider.transform.position.y);
+                            gameObject.transform.position = new Vector3(transform.position.x, rays[i].collider.transform.position.y + ((gameObject.GetComponent<SpriteRenderer>().bounds.size.y) / 2), -0.01f);
                             print("yes");
                             break;
                         }
-                        else if (r[i].collider.name == "layer3")
+                        else if (rays[i].collider.name == "layer3")
                         {
-                            print(r[i].collider.transform.position.y);
-                            gameObject.transform.position = new Vector3(transform.position.x, r[i].collider.transform.position.y + ((gameObject.GetComponent<SpriteRenderer>().bounds.size.y) / 2), -0.01f);
+                            print(rays[i].collider.transform.position.y);
+                            gameObject.transform.position = new Vector3(transform.position.x, rays[i].collider.transform.position.y + ((gameObject.GetComponent<SpriteRenderer>().bounds.size.y) / 2), -0.01f);
                             print("yes");
                             break;
                         
                         }
-                        else if (r[i].collider.name == "layer4")
+                        else if (rays[i].collider.name == "layer4")
                         {
-                            print(r[i].collider.transform.position.y);
-                            gameObject.transform.position = new Vector3(transform.position.x, r[i].collider.transform.position.y + ((gameObject.GetComponent<SpriteRenderer>().bounds.size.y) / 2), -0.01f);
+                            print(rays[i].collider.transform.position.y);
+                            gameObject.transform.position = new Vector3(transform.position.x, rays[i].collider.transform.position.y + ((gameObject.GetComponent<SpriteRenderer>().bounds.size.y) / 2), -0.01f);
                             print("yes");
                             break;
 
                         }
-                        else if (r[i].collider.name == "ground")
+                        else if (rays[i].collider.name == "ground")
                         {
                             if (isInGround)
                             {
@@ -296,8 +294,8 @@ public class garageDrag : MonoBehaviour
                             }
                             else
                             {
-                                Transform  yu = r[i].collider.transform.GetChild(0);
-                                print(r[i].collider.transform.position.y);
+                                Transform  yu = rays[i].collider.transform.GetChild(0);
+                                print(rays[i].collider.transform.position.y);
                                 gameObject.transform.position = new Vector3(transform.position.x, yu.position.y + ((gameObject.GetComponent<SpriteRenderer>().bounds.size.y) / 2), -0.01f);
                                 print("yes");
                                 break;

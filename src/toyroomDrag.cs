@@ -116,25 +116,25 @@ public class toyroomDrag : MonoBehaviour {
 			if(!inObjectCollider)
 			{
 				
-				RaycastHit2D[] hit2 = Physics2D.RaycastAll(PositionForArrow.transform.position ,-Vector2.up);
+				RaycastHit2D[] hits = Physics2D.RaycastAll(PositionForArrow.transform.position ,-Vector2.up);
 				
-				for(int i=0;i<hit2.Length;i++)
+				for(int i=0;i<hits.Length;i++)
 				{	
-					if(hit2[i].collider.name == "shelve")
+					if(hits[i].collider.name == "shelve")
 					{
 						
-						print (hit2[i].collider.transform.position.y);
-						transform.position = new Vector3 ( transform.position.x, hit2[i].collider.transform.position.y + (GetComponent<SpriteRenderer>().bounds.size.y/2) +0.1f,  -0.01f);
+						print (hits[i].collider.transform.position.y);
+						transform.position = new Vector3 ( transform.position.x, hits[i].collider.transform.position.y + (GetComponent<SpriteRenderer>().bounds.size.y/2) +0.1f,  -0.01f);
 						
 						print("yes");
 						
 						break;
 						
 					}
-					else if(hit2[i].collider.name == "cupboard-2")
+					else if(hits[i].collider.name == "cupboard-2")
 					{
-						print (hit2[i].collider.transform.position.y);
-						transform.position = new Vector3 ( transform.position.x, hit2[i].collider.transform.position.y + (GetComponent<SpriteRenderer>().bounds.size.y/2) +.67f,  -0.01f);
+						print (hits[i].collider.transform.position.y);
+						transform.position = new Vector3 ( transform.position.x, hits[i].collider.transform.position.y + (GetComponent<SpriteRenderer>().bounds.size.y/2) +.67f,  -0.01f);
 						
 						print("yes");
 						
@@ -143,12 +143,12 @@ public class toyroomDrag : MonoBehaviour {
 						
 					}
 					
-					else if(hit2[i].collider.name == "table")
+					else if(hits[i].collider.name == "table")
 					{
-						print (hit2[i].collider.transform.position.y);
+						print (hits[i].collider.transform.position.y);
 						if(!collidedWithTable)
 						{
-							transform.position = new Vector3 ( transform.position.x, hit2[i].collider.transform.position.y + (GetComponent<SpriteRenderer>().bounds.size.y/2) ,  -0.01f);
+							transform.position = new Vector3 ( transform.position.x, hits[i].collider.transform.position.y + (GetComponent<SpriteRenderer>().bounds.size.y/2) ,  -0.01f);
 							
 							print("yes");
 							
@@ -157,31 +157,31 @@ public class toyroomDrag : MonoBehaviour {
 						break;
 					}
 					
-					else if(hit2[i].collider.name == "bathtubleft")
+					else if(hits[i].collider.name == "bathtubleft")
 					{
-						print (hit2[i].collider.transform.position.y);
+						print (hits[i].collider.transform.position.y);
 						if(!collidedWithBathTubLeft)
 						{
 							GetComponent<SpriteRenderer>().sortingOrder =49;
-							transform.position = new Vector3 ( transform.position.x, hit2[i].collider.transform.position.y + (GetComponent<SpriteRenderer>().bounds.size.y/2) ,  -0.01f);
+							transform.position = new Vector3 ( transform.position.x, hits[i].collider.transform.position.y + (GetComponent<SpriteRenderer>().bounds.size.y/2) ,  -0.01f);
 							print("yes");
 							break;
 						}
 						
 						GetComponent<SpriteRenderer>().sortingOrder =49;
-						transform.position = new Vector3 ( transform.position.x, hit2[i].collider.transform.position.y + (GetComponent<SpriteRenderer>().bounds.size.y/2) ,  -0.01f);
+						transform.position = new Vector3 ( transform.position.x, hits[i].collider.transform.position.y + (GetComponent<SpriteRenderer>().bounds.size.y/2) ,  -0.01f);
 						
 						print("yes");
 						break;
 
 					}
 
-					else if(hit2[i].collider.name == "stool")
+					else if(hits[i].collider.name == "stool")
 					{
-						print (hit2[i].collider.transform.position.y);
+						print (hits[i].collider.transform.position.y);
 						if(!collidedWithStool)
 						{
-							transform.position = new Vector3 ( transform.position.x, hit2[i].collider.transform.position.y + (GetComponent<SpriteRenderer>().bounds.size.y/2) ,  -0.01f);
+							transform.position = new Vector3 ( transform.position.x, hits[i].collider.transform.position.y + (GetComponent<SpriteRenderer>().bounds.size.y/2) ,  -0.01f);
 							
 							print("yes");
 							break;
@@ -189,10 +189,10 @@ public class toyroomDrag : MonoBehaviour {
 						break;
 					}
 					
-					else if(hit2[i].collider.name == "layer1")
+					else if(hits[i].collider.name == "layer1")
 					{
-						print (hit2[i].collider.transform.position.y);
-						transform.position = new Vector3 ( transform.position.x, hit2[i].collider.transform.position.y + (GetComponent<SpriteRenderer>().bounds.size.y/2) ,  -0.01f);
+						print (hits[i].collider.transform.position.y);
+						transform.position = new Vector3 ( transform.position.x, hits[i].collider.transform.position.y + (GetComponent<SpriteRenderer>().bounds.size.y/2) ,  -0.01f);
 						
 						print("yes");
 						
@@ -200,12 +200,12 @@ public class toyroomDrag : MonoBehaviour {
 						
 					}
 					
-					else if(hit2[i].collider.name == "layer2")
+					else if(hits[i].collider.name == "layer2")
 					{
-						print (hit2[i].collider.transform.position.y);
+						print (hits[i].collider.transform.position.y);
 						if(gameObject.name != "troly")
 						{
-							transform.position = new Vector3 ( transform.position.x, hit2[i].collider.transform.position.y + (GetComponent<SpriteRenderer>().bounds.size.y/2) ,  -0.01f);
+							transform.position = new Vector3 ( transform.position.x, hits[i].collider.transform.position.y + (GetComponent<SpriteRenderer>().bounds.size.y/2) ,  -0.01f);
 							
 							print("yes");
 							break;
@@ -219,34 +219,34 @@ public class toyroomDrag : MonoBehaviour {
 					
 					
 					
-					else if(hit2[i].collider.name == "layer3")
+					else if(hits[i].collider.name == "layer3")
 					{
-						print (hit2[i].collider.transform.position.y);
-						transform.position = new Vector3 ( transform.position.x, hit2[i].collider.transform.position.y + (GetComponent<SpriteRenderer>().bounds.size.y/2) ,  -0.01f);
+						print (hits[i].collider.transform.position.y);
+						transform.position = new Vector3 ( transform.position.x, hits[i].collider.transform.position.y + (GetComponent<SpriteRenderer>().bounds.size.y/2) ,  -0.01f);
 						
 						print("yes");
 						
 						break;
 					}
 					
-					else if(hit2[i].collider.name == "layer4")
+					else if(hits[i].collider.name == "layer4")
 					{
-						print (hit2[i].collider.transform.position.y);
-						transform.position = new Vector3 ( transform.position.x, hit2[i].collider.transform.position.y + (GetComponent<SpriteRenderer>().bounds.size.y/2) ,  -0.01f);
+						print (hits[i].collider.transform.position.y);
+						transform.position = new Vector3 ( transform.position.x, hits[i].collider.transform.position.y + (GetComponent<SpriteRenderer>().bounds.size.y/2) ,  -0.01f);
 						
 						print("yes");
 						
 						break;
 						
 					}
-					else if(hit2[i].collider.name == "ground")
+					else if(hits[i].collider.name == "ground")
 					{
 						if (isInGround) {
 							transform.position = new Vector3(lastPosAtG.x,lastPosAtG.y,-0.01f);
 							break;
 									}
-						Transform child = hit2[i].collider.transform.GetChild (0);
-						print (hit2[i].collider.transform.position.y);
+						Transform child = hits[i].collider.transform.GetChild (0);
+						print (hits[i].collider.transform.position.y);
 						transform.position = new Vector3 ( transform.position.x, child.position.y + (GetComponent<SpriteRenderer>().bounds.size.y/2) ,  -0.01f);
 						
 						print("yes");

@@ -198,10 +198,10 @@ public class dragBabyRoom : MonoBehaviour
                             transform.position = new Vector3(lastPosAtG.x , lastPosAtG.y, -0.01f);
                             return;
                         }
-                        Transform chil  = rays[i].collider.transform.GetChild(0);
+                        Transform child  = rays[i].collider.transform.GetChild(0);
                         print(rays[i].collider.transform.position.y);
                         gameObject.transform.position = new Vector3(transform.position.x,
-                                                                    chil.position.y +
+                                                                    child.position.y +
                                                                     gameObject.GetComponent<SpriteRenderer>().
                                                                     bounds.size.y / 2, 0);
                         print("yes");

@@ -294,9 +294,9 @@ public class garageDrag : MonoBehaviour
                             }
                             else
                             {
-                                Transform  yu = rays[i].collider.transform.GetChild(0);
+                                Transform  child = rays[i].collider.transform.GetChild(0);
                                 print(rays[i].collider.transform.position.y);
-                                gameObject.transform.position = new Vector3(transform.position.x, yu.position.y + ((gameObject.GetComponent<SpriteRenderer>().bounds.size.y) / 2), -0.01f);
+                                gameObject.transform.position = new Vector3(transform.position.x, child.position.y + ((gameObject.GetComponent<SpriteRenderer>().bounds.size.y) / 2), -0.01f);
                                 print("yes");
                                 break;
                             }

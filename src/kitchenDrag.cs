@@ -226,9 +226,9 @@ public class kitchenDrag : MonoBehaviour
                         }
                            
 						
-						var newhit = hits[i].collider.transform.GetChild(0);
+						var child = hits[i].collider.transform.GetChild(0);
 						print(hits[i].collider.transform.position.y);
-						gameObject.transform.position = new Vector3(transform.position.x,newhit.position.y+gameObject.GetComponent<SpriteRenderer>().bounds.size.y/2,-0.01f);
+						gameObject.transform.position = new Vector3(transform.position.x,child.position.y+gameObject.GetComponent<SpriteRenderer>().bounds.size.y/2,-0.01f);
 						print("yes");
 						break;
 					}

@@ -299,10 +299,10 @@ private Vector3 lastPosAtG=Vector3.zero;
 					}
 				// The floor height comes from the ground collider's first child, so that child
 				// must exist.
-				Transform t1=rayCast[i].collider.transform.GetChild(0);
+				Transform child=rayCast[i].collider.transform.GetChild(0);
 
 					print (rayCast[i].collider.transform.position.y);
-					gameObject.transform.position=new Vector3(transform.position.x,t1.position.y + 
+					gameObject.transform.position=new Vector3(transform.position.x,child.position.y + 
 					                                          gameObject.GetComponent<SpriteRenderer>().bounds.size.y / 2, -0.01f);
 						print ("yes");
 

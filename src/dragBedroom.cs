@@ -24,7 +24,7 @@ public class dragBedroom : MonoBehaviour
     void Start()
     {
         particles = GameObject.Find("Hit_03").GetComponent<ParticleSystem>();
-        Camera.main.aspect = 1.77083325f;
+        Camera.main.aspect = 1.7708333f;
      Sort=  GetComponent<SpriteRenderer>().sortingOrder;
         MousePosition = transform.position;
     }

@@ -51,7 +51,7 @@ private Vector3 lastPosAtG=Vector3.zero;
 		particles = GameObject.Find("Hit_03").GetComponent<ParticleSystem>();
 		
 
-		Camera.main.aspect = 1.77083337f;  //It comes in perspective of mobile screens.
+		Camera.main.aspect = 1.7708334f;  //It comes in perspective of mobile screens.
 		Sort = GetComponent<SpriteRenderer>().sortingOrder;
 
 		MousePosition = transform.position;

@@ -14,7 +14,7 @@ public class tap_tapp : MonoBehaviour {
         if (particles.isPlaying)
         {
 			particles.Stop();
-			if(gameObject.gameObject.name=="tap"){
+			if(gameObject.name=="tap"){
 				AudioScript.instance.playMusic(-14);
 			} else{
 				AudioScript.instance.playMusic(-15);
@@ -23,7 +23,7 @@ public class tap_tapp : MonoBehaviour {
         else if (!particles.isPlaying)
 		{
 			particles.Play ();
-			if(gameObject.gameObject.name=="tap"){
+			if(gameObject.name=="tap"){
 				AudioScript.instance.playMusic(14);
 			} else{
 				AudioScript.instance.playMusic(15);
